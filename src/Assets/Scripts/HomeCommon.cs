@@ -57,7 +57,9 @@ public class HomeCommon : MonoBehaviour
 
     public void onBtn2()
     {
-
+        myAudioPlayManager.playMenuSe(2);
+        Animator fadeDisp = fadeView.GetComponent<Animator>();
+        fadeDisp.Play("fadeOut");
     }
 
     public void onBtn3()

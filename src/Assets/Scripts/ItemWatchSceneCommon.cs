@@ -41,6 +41,18 @@ public class ItemWatchSceneCommon : MonoBehaviour
 
         myItemData = gameCommon.itemBar.watchItemData;
 
+        Sprite[] texImageArray = Resources.LoadAll<Sprite>("Sprite/ItemSpriteAtlas");
+
+        string str1 = "item_parts" + myItemData.image_no.ToString();
+
+        foreach (Sprite tex in texImageArray)
+        {
+            if (str1 == tex.name)
+            {
+                itemSprite.GetComponent<Image>().sprite = tex;
+            }
+        }
+
     }
 
     // Update is called once per frame
