@@ -53,12 +53,6 @@ public class JobTests {
         }
     }
 
-    // ステージ1でヒントを見てから扉を調べ、ステージ変更演出を開く
-    private static void toStageChange() {
-        go("GameScene");
-        run("StartCount onTouchBack", "Game checkEvent 2 0", "closeBtn OnMouseDown", "Game checkEvent 3 4");
-    }
-
     public class Record {
         public float rate { get; set; }
         public long count { get; set; }
@@ -311,7 +305,9 @@ public class JobTests {
 
     [Fact]
     public void StageChange_ShowsNextStage_TapAfterFadeInLoadsIt() {
-        toStageChange();
+        // ステージ1でヒントを見てから扉を調べる
+        go("GameScene");
+        run("StartCount onTouchBack", "Game checkEvent 2 0", "closeBtn OnMouseDown", "Game checkEvent 3 4");
         Assert.Equal("2F", find("StageChange").transform.FindChild("mesText").gameObject.GetComponent<Text>().text);
         Assert.Equal("cImageAct1", anim("imgSprite"));
         Assert.False(audioSources()[0].isPlaying);
