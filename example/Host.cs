@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
@@ -46,7 +45,7 @@ public static class Host {
             for (int i = 0; i < int.Parse(words[1]); i++) {
                 Settle();
                 foreach (MonoBehaviour script in scripts()) {
-                    call(script, "Update");
+                    GameObject.invoke(script, "Update");
                 }
             }
         } else {
@@ -68,17 +67,13 @@ public static class Host {
         }
         foreach (MonoBehaviour script in scripts()) {
             if (started.Add(script)) {
-                call(script, "Start");
+                GameObject.invoke(script, "Start");
             }
         }
     }
 
     private static List<MonoBehaviour> scripts() {
         return SceneManager.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<MonoBehaviour>()).ToList();
-    }
-
-    private static void call(MonoBehaviour script, string method) {
-        script.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes)?.Invoke(script, null);
     }
 
     // [オブジェクトを作り、コンポーネントを付ける]

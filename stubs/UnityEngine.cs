@@ -144,7 +144,8 @@ namespace UnityEngine
             }
         }
 
-        internal static bool invoke(object target, string methodName, params object[] args)
+        // [スクリプトのメソッドを呼ぶ] ホストもStartとUpdateに使う
+        public static bool invoke(object target, string methodName, params object[] args)
         {
             MethodInfo method = target.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, args.Select(arg => arg.GetType()).ToArray(), null);
             method?.Invoke(target, args);
