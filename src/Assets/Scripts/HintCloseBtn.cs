@@ -17,7 +17,7 @@ public class HintCloseBtn : MonoBehaviour
     void OnMouseDown()
     {
         GameCommon gameCommon = GameCommon.m_instance;
-        gameCommon.gameStatus = 0;
+        gameCommon.gameStatus = DefinesCommon.STAT_PLAY_WALK;
 
         GameObject overView = this.gameObject.transform.parent.gameObject;
 

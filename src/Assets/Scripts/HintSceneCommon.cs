@@ -10,7 +10,7 @@ public class HintSceneCommon : MonoBehaviour
     {
 
         GameCommon gameCommon = GameCommon.m_instance;
-        gameCommon.gameStatus = 1;
+        gameCommon.gameStatus = DefinesCommon.STAT_PLAY_EVENT;
 
         Sprite[] texImageArray = Resources.LoadAll<Sprite>("Sprite/HintSpriteAtlas");
 

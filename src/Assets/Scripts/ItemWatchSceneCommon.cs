@@ -23,7 +23,7 @@ public class ItemWatchSceneCommon : MonoBehaviour
         myAppCommon = MyAppCommon.m_instance;
 
         GameCommon gameCommon = GameCommon.m_instance;
-        gameCommon.gameStatus = 3;
+        gameCommon.gameStatus = DefinesCommon.STAT_PLAY_ITEMVIEW;
 
         Canvas myCanvas = myCanvasOwner.GetComponent<Canvas>();
         myCanvas.worldCamera = gameCommon.uiCamera.GetComponent<Camera>();
@@ -65,7 +65,7 @@ public class ItemWatchSceneCommon : MonoBehaviour
     {
 
         GameCommon gameCommon = GameCommon.m_instance;
-        gameCommon.gameStatus = 0;
+        gameCommon.gameStatus = DefinesCommon.STAT_PLAY_WALK;
 
         Destroy(this.gameObject);
     }

@@ -93,7 +93,7 @@ public class MainEventDataManager
         {
             if (eventData.stage_no == stageNo && eventData.event_no == eventNo && eventData.event_count == eventCount)
             {
-                if (eventData.check_dir == 4 || eventData.check_dir == heroDir)
+                if (eventData.check_dir == DefinesCommon.STAT_CHECK_ALL || eventData.check_dir == heroDir)
                 {
                     return eventData;
                 }
