@@ -14,15 +14,15 @@ public class HintSceneCommon : MonoBehaviour
 
         Sprite[] texImageArray = Resources.LoadAll<Sprite>("Sprite/HintSpriteAtlas");
 
-        SpriteRenderer test1 = hintSprite.GetComponent<SpriteRenderer>();
+        SpriteRenderer hintRenderer = hintSprite.GetComponent<SpriteRenderer>();
 
-        string str1 = "hint_parts" + gameCommon.event_data.id_no.ToString();
+        string spriteName = "hint_parts" + gameCommon.event_data.id_no.ToString();
 
         Sprite imageTex = null;
 
         foreach(Sprite tex in texImageArray)
         {
-            if(str1==tex.name)
+            if(spriteName==tex.name)
             {
                 imageTex = tex;
             }
@@ -31,7 +31,7 @@ public class HintSceneCommon : MonoBehaviour
 
         if (imageTex != null)
         {
-            test1.sprite = imageTex;
+            hintRenderer.sprite = imageTex;
         }
     }
 	

@@ -43,11 +43,11 @@ public class ItemWatchSceneCommon : MonoBehaviour
 
         Sprite[] texImageArray = Resources.LoadAll<Sprite>("Sprite/ItemSpriteAtlas");
 
-        string str1 = "item_parts" + myItemData.image_no.ToString();
+        string spriteName = "item_parts" + myItemData.image_no.ToString();
 
         foreach (Sprite tex in texImageArray)
         {
-            if (str1 == tex.name)
+            if (spriteName == tex.name)
             {
                 itemSprite.GetComponent<Image>().sprite = tex;
             }

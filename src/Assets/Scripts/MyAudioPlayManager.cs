@@ -168,8 +168,8 @@ public class MyAudioPlayManager
     public void playNameSe(string s_str)
     {
 
-        string steClip = "MusicFile/MenuSe/" + s_str;
-        AudioClip seClip = Resources.Load<AudioClip>(steClip);
+        string clipFile = "MusicFile/MenuSe/" + s_str;
+        AudioClip seClip = Resources.Load<AudioClip>(clipFile);
 
         SEsource.volume = seVolume;
         SEsource.PlayOneShot(seClip);

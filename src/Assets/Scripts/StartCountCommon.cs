@@ -14,21 +14,21 @@ public class StartCountCommon : MonoBehaviour {
 		List<string> stage_time_list = myAppCommon.xmlDataManager.stage_time_list;
 		// 設定はテキストのみ
 		// テキスト
-		Text mesWhat = startText.GetComponent<Text>();
+		Text startTextTxt = startText.GetComponent<Text>();
 		Animator anim = startText.GetComponent<Animator>();
 		// ゲーム途中
 		if (gameCommon.nowMapNo > 25) {
-			mesWhat.text = string.Empty;
+			startTextTxt.text = string.Empty;
 			anim.Play("dayAnime0");
 		}
 		// ゲームの途中から
 		else if (gameCommon.nowMapNo == 25) {
-			mesWhat.text = stage_time_list[gameCommon.nowMapNo-1];
+			startTextTxt.text = stage_time_list[gameCommon.nowMapNo-1];
 			anim.Play("dayAnime2");
 		}
 		// 新しいゲーム
 		else {
-			mesWhat.text = stage_time_list[gameCommon.nowMapNo - 1];
+			startTextTxt.text = stage_time_list[gameCommon.nowMapNo - 1];
 			anim.Play("dayAnimeNon");
 		}
 	}

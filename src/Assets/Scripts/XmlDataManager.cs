@@ -28,28 +28,28 @@ public class XmlDataManager {
     public void initList() {
         // 通行禁止マップチップ一覧
         move_map_list = new List<List<int>>();
-		createList();
+		createMoveMapList();
         // 吹き出し文字一覧
         speak_text_list = new List<List<List<string>>>();
-        createList2();
+        createSpeakTextList();
 		// 物語文字一覧
 		story_text_list = new List<List<string>>();
-		createList3();
+		createStoryTextList();
         // ステージ一覧
         stage_title_list = new List<string>();
-        createList4();
+        createStageTitleList();
         // ステージ時間一覧
         stage_time_list = new List<string>();
-        createList5();
+        createStageTimeList();
         // ヒント文字一覧
 		hint_list = new List<string>();
-		createList6();
+		createHintList();
 		// 背景群一覧
 		back_img_list = new List<List<int>>();
-		createList7();
+		createBackImgList();
     }
     // 通行禁止マップチップ一覧
-    private void createList() {
+    private void createMoveMapList() {
 		string xmlpath = "XmlFile/MoveMapList";
 		// リソースフォルダからxmlフィルを読み込む
 		TextAsset tA = (TextAsset)Resources.Load(xmlpath);
@@ -73,7 +73,7 @@ public class XmlDataManager {
 		}
     }
     // 吹き出し文字一覧
-    private void createList2() {
+    private void createSpeakTextList() {
 		string xmlpath = "XmlFile/SpeakTextList";
 		// リソースフォルダからxmlフィルを読み込む
 		TextAsset tA = (TextAsset)Resources.Load(xmlpath);
@@ -102,7 +102,7 @@ public class XmlDataManager {
 		}
     }
     // 物語文字一覧
-    private void createList3() {
+    private void createStoryTextList() {
 		string xmlpath = "XmlFile/StoryTextList";
 		// リソースフォルダからxmlフィルを読み込む
 		TextAsset tA = (TextAsset)Resources.Load(xmlpath);
@@ -126,7 +126,7 @@ public class XmlDataManager {
 		}
     }
     // ステージ一覧
-    private void createList4() {
+    private void createStageTitleList() {
 		string xmlpath = "XmlFile/StageTitleList";
 		// リソースフォルダからxmlフィルを読み込む
 		TextAsset tA = (TextAsset)Resources.Load(xmlpath);
@@ -145,7 +145,7 @@ public class XmlDataManager {
 		}
     }
     // ステージ時間一覧
-    private void createList5() {
+    private void createStageTimeList() {
 		string xmlpath = "XmlFile/StageTimeList";
 		// リソースフォルダからxmlフィルを読み込む
 		TextAsset tA = (TextAsset)Resources.Load(xmlpath);
@@ -164,7 +164,7 @@ public class XmlDataManager {
 		}
     }
     // ヒント文字一覧
-    private void createList6() {
+    private void createHintList() {
 		string xmlpath = "XmlFile/HintList";
 		// リソースフォルダからxmlフィルを読み込む
 		TextAsset tA = (TextAsset)Resources.Load(xmlpath);
@@ -183,7 +183,7 @@ public class XmlDataManager {
 		}
 	}
 	// 背景群一覧
-	private void createList7() {
+	private void createBackImgList() {
 		string xmlpath = "XmlFile/BackImgList";
 		// リソースフォルダからxmlフィルを読み込む
 		TextAsset tA = (TextAsset)Resources.Load(xmlpath);
