@@ -110,7 +110,7 @@ public class EventSaveDataManager
                 break;
 
             case 2:
-                eventSaveData.stageFlag2 = 2; ;
+                eventSaveData.stageFlag2 = 2;
                 break;
 
             case 3:
@@ -122,7 +122,7 @@ public class EventSaveDataManager
                 break;
 
             case 5:
-                eventSaveData.stageFlag5 = 2; ;
+                eventSaveData.stageFlag5 = 2;
                 break;
 
             case 6:
@@ -138,7 +138,7 @@ public class EventSaveDataManager
                 break;
 
             case 9:
-                eventSaveData.stageFlag9 = 2; ;
+                eventSaveData.stageFlag9 = 2;
                 break;
 
             case 10:
@@ -154,7 +154,7 @@ public class EventSaveDataManager
                 break;
 
             case 13:
-                eventSaveData.stageFlag13 = 2; ;
+                eventSaveData.stageFlag13 = 2;
                 break;
 
             case 14:
@@ -170,7 +170,7 @@ public class EventSaveDataManager
                 break;
 
             case 17:
-                eventSaveData.stageFlag17 = 2; ;
+                eventSaveData.stageFlag17 = 2;
                 break;
 
             case 18:
@@ -186,7 +186,7 @@ public class EventSaveDataManager
                 break;
 
             case 21:
-                eventSaveData.stageFlag21 = 2; ;
+                eventSaveData.stageFlag21 = 2;
                 break;
 
             case 22:
@@ -202,7 +202,7 @@ public class EventSaveDataManager
                 break;
 
             case 25:
-                eventSaveData.stageFlag25 = 2; ;
+                eventSaveData.stageFlag25 = 2;
                 break;
 
             case 26:

@@ -65,25 +65,20 @@ public class MyAppCommon : MonoBehaviour {
 			DontDestroyOnLoad(gameObject);
 
 			// セーブデータ管理クラスの初期化
-			EventSaveDataManager eventSaveDataManager = new EventSaveDataManager();
+			eventSaveDataManager = new EventSaveDataManager();
 			eventSaveDataManager.initData();
-			this.eventSaveDataManager = eventSaveDataManager;
 			// メインイベントデータ管理クラスの初期化
-			MainEventDataManager mainEventDataManager = new MainEventDataManager();
+			mainEventDataManager = new MainEventDataManager();
 			mainEventDataManager.initList();
-			this.mainEventDataManager = mainEventDataManager;
 			// アイテムデータ管理クラスの初期化
-			ItemNewDataManager itemNewDataManager = new ItemNewDataManager();
+			itemNewDataManager = new ItemNewDataManager();
 			itemNewDataManager.initList();
-			this.itemNewDataManager = itemNewDataManager;
 			// MyAudioPlayManagerクラスの初期化
-			MyAudioPlayManager myAudioPlayManager = new MyAudioPlayManager();
+			myAudioPlayManager = new MyAudioPlayManager();
 			myAudioPlayManager.initManager(this.gameObject);
-			this.myAudioPlayManager = myAudioPlayManager;
 			// xmlファイル管理クラスの初期化
-			XmlDataManager xmlDataManager = new XmlDataManager();
+			xmlDataManager = new XmlDataManager();
 			xmlDataManager.initList();
-			this.xmlDataManager = xmlDataManager;
 		} else {
 			Destroy(this.gameObject);
 		}

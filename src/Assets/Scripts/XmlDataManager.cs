@@ -94,7 +94,7 @@ public class XmlDataManager {
 				XmlNodeList stringNodes = child_node2.SelectNodes("string");
 				List<string> _list2 = new List<string>();
 				foreach (XmlNode child_node3 in stringNodes) {
-					_list2.Add((string)child_node3.InnerText);
+					_list2.Add(child_node3.InnerText);
 				}
 				_list.Add(_list2);
 			}
