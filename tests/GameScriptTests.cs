@@ -7,9 +7,9 @@ using Xunit;
 // シングルトンとPlayerPrefsを共有するので並列に走らせない
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// [ジョブごとのテスト] ホストと同じ起動とシーン組み立てを通す
-public class JobTests {
-    public JobTests() {
+// [機能ごとのテスト] ホストと同じ起動とシーン組み立てを通す
+public class GameScriptTests {
+    public GameScriptTests() {
         MyAppCommon.m_instance = null;
         SceneManager.objects.Clear();
         PlayerPrefs.DeleteAll();
